@@ -109,10 +109,10 @@ namespace счет2
 		{
 			
 			
-			// The track bar runs 0..1 and shifts both operands by 10 per step: 1..10 at 0, 11..20
+			// The track bar runs 0..1 and widens both operands tenfold per step: 1..10 at 0, 1..100
 			// at 1. The upper bound is exclusive, hence the +1.
-			a = rnd.Next(min + 10 * trackBar.Value, max + 10 * trackBar.Value + 1);
-			b = rnd.Next(min + 10 * trackBar.Value, max + 10 * trackBar.Value + 1);
+			a = rnd.Next(min, max * (1 + 9 * trackBar.Value) + 1);
+			b = rnd.Next(min, max * (1 + 9 * trackBar.Value) + 1);
 			int c;
 			if (mode == "plus")
 			{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Media;
 using System.Reflection;
@@ -181,6 +182,24 @@ namespace счет2.Tests
 			Assert.StartsWith("Правила: ", rules);
 			Assert.Contains("Enter", rules);
 		}
-
+		
+		[Fact]
+		public void TopOfTheSliderDrawsNumbersFromOneToHundred()
+		{
+			Find<TrackBar>("trackBar").Value = 1;
+			Find<TextBox>("text_vopros").Text = "100";
+			Find<Button>("button_plus").PerformClick();
+			var operands = new List<int>();
+			for (int i = 0; i < 99; i++)
+			{
+				var p = Problem.Split(' ');
+				operands.Add(int.Parse(p[0]));
+				operands.Add(int.Parse(p[2]));
+				Answer(Solve(Problem));
+			}
+			Assert.All(operands, n => Assert.InRange(n, 1, 100));
+			Assert.Contains(operands, n => n < 11);
+			Assert.Contains(operands, n => n > 20);
+		}
 	}
 }
