@@ -320,6 +320,7 @@ namespace счет2
 		{
 			var h = new Help();
 			h.ShowDialog();
+			h.Dispose();
 		}
 		
 		protected override void Dispose(bool disposing)
