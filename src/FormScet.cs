@@ -15,7 +15,7 @@ namespace счет2
 		int a, b;
 		string answer;
 		string mode = "";
-		System.Diagnostics.Stopwatch w = new System.Diagnostics.Stopwatch();
+		System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
 		
 		string plus;
 		string minus;
@@ -24,7 +24,7 @@ namespace счет2
 		
 		double minyt;
 		double sec;
-		double z;
+		double total_sec;
 		string text = "";
 		
 		private IContainer components = null;
@@ -71,7 +71,7 @@ namespace счет2
 		{
 			// The stopwatch runs from the first problem until time() reads it in done(), after a
 			// win or a loss.
-			w.Start();
+			stopwatch.Start();
 			
 			int parsed;
 			// Keeps the previous count when the typed value is not a positive integer, and writes
@@ -205,7 +205,7 @@ namespace счет2
 		void gamewins()
 		{
 			Sound.play_win();
-			w.Stop();
+			stopwatch.Stop();
 			
 			// Flags the finished mode so done() shows its result panel after the time text is
 			// built.
@@ -238,7 +238,7 @@ namespace счет2
 			// Must run before Reset, which sets the elapsed time to zero.
 			time();
 			
-			w.Reset();
+			stopwatch.Reset();
 			
 			if (plus == "yes")
 			{
@@ -272,9 +272,9 @@ namespace счет2
 		{
 			// Integer division drops the milliseconds: 125400 ms gives 125 s, which is 2 min 5
 			// sec.
-			z = w.ElapsedMilliseconds / 1000;
-			minyt = Math.Floor(z / 60);
-			sec = (w.ElapsedMilliseconds / 1000) - (minyt * 60);
+			total_sec = stopwatch.ElapsedMilliseconds / 1000;
+			minyt = Math.Floor(total_sec / 60);
+			sec = (stopwatch.ElapsedMilliseconds / 1000) - (minyt * 60);
 			text = "Решено " + count_max.ToString() + " задачь\n за " + minyt.ToString() + " мин." + sec.ToString() + " сек.";
 		}
 		
