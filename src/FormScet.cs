@@ -274,7 +274,7 @@ namespace счет2
 			// sec.
 			total_sec = stopwatch.ElapsedMilliseconds / 1000;
 			minyt = Math.Floor(total_sec / 60);
-			sec = (stopwatch.ElapsedMilliseconds / 1000) - (minyt * 60);
+			sec = total_sec - (minyt * 60);
 			text = "Решено " + count_max.ToString() + " задачь\n за " + minyt.ToString() + " мин." + sec.ToString() + " сек.";
 		}
 		
